@@ -40,7 +40,7 @@ public class SelectionScript : MonoBehaviour {
 	{
 		
 		Debug.Log ("Selected Track ="+trackNum);
-		if (trackNum <=PlayerPrefs.GetInt ("trackcounter", 0)) {
+		if (trackNum <=PlayerPrefs.GetInt ("trackcounter", 1)) {
 						progressDialog.SetActive (true);
 			GameManager.Instance.currentLevel=trackNum;
 						Application.LoadLevel (2);

@@ -281,7 +281,7 @@ public class Controlls : MonoBehaviour
 		GameManager.Instance.currentLevel = GameManager.Instance.currentLevel + 1;
 		if(GameManager.Instance.currentLevel == 11)
 			GameManager.Instance.donate = true;
-		int _trackCounter = PlayerPrefs.GetInt("trackcounter",0);
+		int _trackCounter = PlayerPrefs.GetInt("trackcounter",1);
 		if(_trackCounter < 10 && GameManager.Instance.currentLevel > _trackCounter)
 		{
 			_trackCounter++;
