@@ -254,8 +254,8 @@ namespace UnityEngine
 		{
 			hit = new RaycastHit();
 			float best = float.MaxValue, distance;
-			foreach (Collider c in PlayerLoop.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Collider>()))
-				if (c.enabled && c.bounds.IntersectRay(ray, out distance) && distance < best)
+			foreach (Collider c in PlayerLoop.Enabled<Collider>())
+				if (c.bounds.IntersectRay(ray, out distance) && distance < best)
 				{
 					best = distance;
 					hit.collider = c;
@@ -268,7 +268,7 @@ namespace UnityEngine
 	{
 		public static Camera[] allCameras
 		{
-			get { return PlayerLoop.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Camera>()).Where(c => c.enabled).ToArray(); }
+			get { return PlayerLoop.Enabled<Camera>().ToArray(); }
 		}
 
 		// Screen pixels are taken as world units: the ray starts at the camera's depth and looks along +z.
@@ -458,6 +458,12 @@ namespace UnityEngine
 		static bool Live(MonoBehaviour b)
 		{
 			return b.enabled && b.gameObject.activeInHierarchy && b.gameObject.components.Contains(b) && objects.Contains(b.gameObject);
+		}
+
+		// The enabled components of a kind on objects active with all their parents.
+		internal static IEnumerable<T> Enabled<T>() where T : Behaviour
+		{
+			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<T>()).Where(c => c.enabled);
 		}
 
 		internal static bool Under(Transform t, Transform ancestor)
