@@ -44,11 +44,6 @@ namespace UnityEngine
 		public override string ToString() { return eulerAngles.ToString(); }
 	}
 
-	public static class Mathf
-	{
-		public static float Abs(float f) { return Math.Abs(f); }
-	}
-
 	public class Object
 	{
 		string objectName;

@@ -316,6 +316,12 @@ public class GameTests
 		Assert.False(Named("WinText").activeSelf);
 		Assert.True(Named("GameOverSound").audio.isPlaying);
 		Assert.Contains("ConsoliAds: interstitial for scene 2", log.ToString());
+		Type("send Controlls replayBtn", "frames 100", "send Controlls pauseButton", "frames 1500", "send Controlls resumeBtn", "frames 1");
+		Assert.Equal(176, GameManager.Instance.timerTime);
+		Type("frames 5250");
+		Assert.Equal(1, GameManager.Instance.timerTime);
+		Type("send Controlls loadCars 1", "frames 100");
+		Assert.True(GameManager.Instance.gameoverStatus);
 	}
 
 	[Fact]

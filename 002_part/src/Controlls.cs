@@ -22,6 +22,7 @@ public class Controlls : MonoBehaviour
 	private GameObject animationObj1, animationObj2, animationObj3;
 	public GameObject Collider1, Collider2, Collider3, Collider4, Collider5, FrontCollider, Complete;
 	private float initialTime , lapTime, seconds, fraction;
+	private float pauseTime;
 	private bool isFuelReserve = false; 
 	private string gameStatus;
 	private GameObject mainCamera, animCamera;
@@ -170,7 +171,7 @@ public class Controlls : MonoBehaviour
 		}
 		else if(GameManager.Instance.startTimer && !GameManager.Instance.pauseStatus && GameManager.Instance.selectedMode == 2)
 		{
-			GameManager.Instance.timerTime = (int)Mathf.Abs((Time.timeSinceLevelLoad  - initialTime)-lapTime);
+			GameManager.Instance.timerTime = (int)(lapTime-(Time.timeSinceLevelLoad  - initialTime));
 			GameObject.Find("FuelGuage").transform.localRotation = Quaternion.Euler(0, 0,-GameManager.Instance.timerTime);
 			if(GameManager.Instance.timerTime < 30 && !isFuelReserve)
 			{
@@ -293,6 +294,7 @@ public class Controlls : MonoBehaviour
 	public void pauseGame()
 	{
 		gameStatus = "pause";
+		pauseTime = Time.timeSinceLevelLoad;
 		showDialog();
 	}
 	public void showDialog()
@@ -335,6 +337,7 @@ public class Controlls : MonoBehaviour
 		Debug.Log("Resume button clicked !");
 		GameManager.Instance.pauseStatus = false;
 		Time.timeScale = 1;
+		initialTime += Time.timeSinceLevelLoad - pauseTime;
 		GameManager.Instance.countingStatus = true;
 		GameManager.Instance.startTimer = true;
 		AudioListener.pause =false;
