@@ -94,9 +94,9 @@ public class CarController : MonoBehaviour
 		enginePower = 65.0f;
 		isFourWheelDrive=PlayerPrefs.GetInt("fourwheeldrive")==1?true:false;
 		
-		sound_carIdle = (AudioClip)Resources.Load("Sounds/Car Idle",typeof(AudioClip)) as AudioClip;
-		handleTexture=(Texture2D)Resources.Load("handle",typeof(Texture2D)) as Texture2D;
-		carIdle_audio = (AudioSource)gameObject.AddComponent<AudioSource>();
+		sound_carIdle = Resources.Load("Sounds/Car Idle",typeof(AudioClip)) as AudioClip;
+		handleTexture=Resources.Load("handle",typeof(Texture2D)) as Texture2D;
+		carIdle_audio = gameObject.AddComponent<AudioSource>();
 		carIdle_audio.clip = sound_carIdle;
 		carIdle_audio.playOnAwake = false;
 		carIdle_audio.volume = 1.0f;
@@ -196,8 +196,6 @@ public class CarController : MonoBehaviour
 				
 			}
 			else {
-
-				bool t = false ;
 
 				for ( i=0; i<touchCount && !isGameOver; i++)
 				{
@@ -305,7 +303,7 @@ public class CarController : MonoBehaviour
 			}
 
 				
-			power = power * enginePower * 1.0f;
+			power = power * enginePower;
 
 			if(PlayerPrefs.GetInt("steering")==0){
 				GetCollider(0).steerAngle = steer;
