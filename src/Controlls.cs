@@ -158,7 +158,7 @@ public class Controlls : MonoBehaviour
 		
 		if(ChangeVelocity)
 		{
-			PlayerObj.rigidbody.velocity = new Vector3(0,0,0);
+			PlayerObj.rigidbody.velocity = Vector3.zero;
 		}
 		
 		StartCoroutine(CheckTaskCompletion());
@@ -438,7 +438,7 @@ public class Controlls : MonoBehaviour
 	
 	public IEnumerator CheckTaskCompletion()
 	{
-		Vector3 frontWheel = new Vector3(carCollider.transform.position.x,carCollider.transform.position.y,carCollider.transform.position.z);
+		Vector3 frontWheel = carCollider.transform.position;
 		if(GameManager.Instance.countingStatus)
 		{
 			switch(GameManager.Instance.currentLevel)
