@@ -10,8 +10,6 @@ public class MainMenuScript : MonoBehaviour {
 	public GameObject ratingDialog ;
 	private GameObject ModeSelect ;
 	public GameObject helpScreen;
-	public MainMenuScript(){
-	}
 	// Use this for initialization
 
 	void Awake(){

@@ -9,8 +9,6 @@ public class MovePopulation : MonoBehaviour {
 	private Vector3 iniPos;
 	private float currentAngle;
 	public float time;
-	public MovePopulation(){
-	}
 	// Use this for initialization
 	void Start () {
 		animatePopulation ();

@@ -1,4 +1,4 @@
-// The game's jobs (shared/DESIGN.md, 1 to 16), run as the host runs them: scenes from its builder, typed lines.
+// The game's jobs, run as the host runs them: scenes from its builder, typed lines.
 using System;
 using System.IO;
 using System.Linq;
